@@ -78,6 +78,7 @@ public class GUI_Controller : MonoBehaviour {
         if (levelplayed < currentlevel)
         {
             PlayerPrefs.SetInt("PlayedLevels", currentlevel);
+            levelplayed = currentlevel;
         }
     }
 	
